@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class whelhorsecart : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+		// Turns 6 degrees about local Y per frame; 60 frames make one full turn.
+		base.transform.Rotate(0f, 6f, 0f);
+	}
+}
