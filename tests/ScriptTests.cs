@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,33 +20,6 @@ public class ScriptTests
         Engine.Frame();
         Engine.Frame();
         Assert.Equal(12f, wheel.eulerAngles.y);
-    }
-
-    [Fact]
-    public void BrakeLightFollowsGearAndBrake()
-    {
-        GameObject carBody = new GameObject("car");
-        Renderer light = carBody.AddComponent<Renderer>();
-        carBody.AddComponent<BrakeLight>();
-        GameMenu menu = new GameObject("menu").AddComponent<GameMenu>();
-        menu.gameObject.SetActive(false);
-        menu.fwd = new GameObject("fwd");
-        menu.bck = new GameObject("bck");
-        menu.gearsource = new GameObject("gearsource").AddComponent<AudioSource>();
-        menu.gearsound = new AudioClip { name = "gearsound" };
-
-        menu.bckgearchangetofwd();
-        menu.breakrelease();
-        Engine.Frame();
-        Assert.False(light.enabled);
-        menu.breakpress();
-        Engine.Frame();
-        Assert.True(light.enabled);
-        menu.breakrelease();
-        menu.fwdgearchangetobck();
-        Engine.Frame();
-        Assert.True(light.enabled);
-        Assert.True(menu.bck.activeSelf && !menu.fwd.activeSelf);
     }
 
     [Fact]

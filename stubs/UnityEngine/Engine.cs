@@ -16,6 +16,8 @@ namespace UnityEngine
         public static readonly List<string> sceneNames = new List<string>();
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static int loaded = -1;
+        // How many times a scene has been loaded in this process.
+        public static int loads;
         // False once Application.Quit has been called.
         public static bool running;
         static readonly List<Action> builders = new List<Action>();
@@ -26,7 +28,7 @@ namespace UnityEngine
         class Routine
         {
             public IEnumerator steps;
-            public float wait;
+            public double wait;
         }
 
         // A new run: no scenes, no objects, time and sound as at start.
@@ -56,6 +58,7 @@ namespace UnityEngine
             routines.Clear();
             next = -1;
             loaded = index;
+            loads++;
             builders[index]();
             foreach (MonoBehaviour script in Scripts())
                 Wake(script);
