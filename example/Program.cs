@@ -31,7 +31,7 @@ public static class Program
         Engine.AddScene("Splash", () => Build<spl>());
         Engine.AddScene("Main Menu", () => { Build<MainMenu>(); Build<changebg>(); });
         Engine.AddScene("Shop", BuildShop);
-        Engine.AddScene("World1", () => Build<LockLevel>());
+        Engine.AddScene("World1", BuildWorld);
         for (int level = 1; level <= LockLevel.levels; level++)
             Engine.AddScene("Level1." + level, BuildLevel);
         Engine.Load(0);
@@ -116,6 +116,12 @@ public static class Program
         // The prompts and the IAP panel are hidden until a button opens them.
         foreach (GameObject prompt in new[] { script.InsuffCash, script.buycar2, script.buycar3, script.buycar4, script.buycar5, script.IAPPanel })
             prompt.SetActive(false);
+    }
+
+    // LockLevel with a lock object for each level that has a key, "Lock1.2" to "Lock1.39".
+    static void BuildWorld()
+    {
+        Build<LockLevel>().Locks = Enumerable.Range(2, LockLevel.levels - 1).Select(level => new GameObject("Lock1." + level)).ToArray();
     }
 
     // The car's four corner sensors, each aimed at the same corner of the bay ahead, the level's

@@ -244,11 +244,11 @@ public class GameMenu : MonoBehaviour {
 	public void OnNextClick()
 	{
         Time.timeScale = 1;
-        // PlayLevel holds the level as a decimal string: "1.1" becomes 1.2, and scene "Level1.2"
-        // loads. float.Parse throws if the key is missing or not a number.
+        // PlayLevel holds the level as "world.number": "1.9" becomes "1.10", and scene "Level1.10"
+        // loads. int.Parse throws if the key is missing or not in that form.
         string data = PlayerPrefs.GetString("PlayLevel");
-        float levelVal = float.Parse(data);
-        float nextlevel = levelVal + 0.1f;
+        int dot = data.IndexOf('.');
+        string nextlevel = data.Substring(0, dot + 1) + (int.Parse(data.Substring(dot + 1)) + 1);
         string dataPass = ("" + nextlevel);
         PlayerPrefs.SetString("PlayLevel", dataPass);
         print(PlayerPrefs.GetString("PlayLevel"));
@@ -499,7 +499,7 @@ public class GameMenu : MonoBehaviour {
         {    
             if(PlayerPrefs.GetInt("robin1")==0)
             {
-                Social.ReportProgress("ACHIEVEMENT_ID_1", 100.0f, (bool success) => {
+                Social.ReportProgress(GPGSIds.achievement_25_bonuscash, 100.0f, (bool success) => {
 
                     if (success)
                     {   
@@ -516,7 +516,7 @@ public class GameMenu : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("robin2") == 0)
             {
-                Social.ReportProgress("ACHIEVEMENT_ID_2", 100.0f, (bool success) => {
+                Social.ReportProgress(GPGSIds.achievement_50_bonuscash, 100.0f, (bool success) => {
 
                     if (success)
                     {    
@@ -533,7 +533,7 @@ public class GameMenu : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("robin3") == 0)
             {
-                Social.ReportProgress("ACHIEVEMENT_ID_3", 100.0f, (bool success) => {
+                Social.ReportProgress(GPGSIds.achievement_75_bonuscash, 100.0f, (bool success) => {
 
                     if (success)
                     {
@@ -550,7 +550,7 @@ public class GameMenu : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("robin4") == 0)
             {
-                Social.ReportProgress("ACHIEVEMENT_ID_4", 100.0f, (bool success) => {
+                Social.ReportProgress(GPGSIds.achievement_100_bonuscash, 100.0f, (bool success) => {
 
                     if (success)
                     {
@@ -567,7 +567,7 @@ public class GameMenu : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("robin5") == 0)
             {
-                Social.ReportProgress("ACHIEVEMENT_ID_5", 100.0f, (bool success) => {
+                Social.ReportProgress(GPGSIds.achievement_150_bonuscash, 100.0f, (bool success) => {
 
                     if (success)
                     {

@@ -8,6 +8,8 @@ public class LockLevel : MonoBehaviour
 	public static int levels = 39;
     int worldIndex;
     int levelIndex;
+    // The lock over each level button that has a key, "Level1:2" to "Level1:39" in order.
+    public GameObject[] Locks;
 
     void Start()
     {
@@ -22,7 +24,7 @@ public class LockLevel : MonoBehaviour
 
     /// <summary>
     /// Sets "Level1:2" to "Level1:39" to 0 only when missing, so unlocks written by GameMenu
-    /// survive. Level 1 gets no key.
+    /// survive. Level 1 gets no key. Each level's lock shows while its key is 0.
     /// </summary>
     void LockLevels()
     {
@@ -36,7 +38,21 @@ public class LockLevel : MonoBehaviour
 
                 if (!PlayerPrefs.HasKey("Level" + (worldIndex).ToString() + ":" + (levelIndex).ToString()))
                     PlayerPrefs.SetInt("Level" + (worldIndex).ToString() + ":" + (levelIndex).ToString(), 0);
+                Locks[j * (levels - 1) + i - 1].SetActive(PlayerPrefs.GetInt("Level" + (worldIndex).ToString() + ":" + (levelIndex).ToString()) == 0);
             }
+        }
+    }
+
+    /// <summary>
+    /// The level buttons pass their level as "1.N". An open level, and 1.1 always is, becomes
+    /// PlayLevel and loads; a locked one does nothing.
+    /// </summary>
+    public void OnClickLevel(string level)
+    {
+        if (level == "1.1" || PlayerPrefs.GetInt("Level" + level.Replace('.', ':')) == 1)
+        {
+            PlayerPrefs.SetString("PlayLevel", level);
+            Application.LoadLevel("Level" + level);
         }
     }
 }

@@ -98,7 +98,7 @@ public class MainMenu : MonoBehaviour {
         {
             // Posts TotalCash1 as the leaderboard score; wins and achievements add to it alongside
             // TotalCash.
-            Social.ReportScore(PlayerPrefs.GetInt("TotalCash1"), "LEADERBOARD_ID", (bool success) => {
+            Social.ReportScore(PlayerPrefs.GetInt("TotalCash1"), GPGSIds.leaderboard_total_cash, (bool success) => {
                 // handle success or failure
                 if (success)
                 {

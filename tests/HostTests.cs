@@ -1,10 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // The jobs played as the example host joins the scenes, through its typed commands.
 public class HostTests : IDisposable
@@ -120,7 +121,7 @@ public class HostTests : IDisposable
         Open("Main Menu");
         Assert.True(Social.localUser.authenticated);
         Run("press Showleaderboard", "press Showachievements");
-        Assert.Equal(700, Social.scores.Values.Single());
+        Assert.Equal(700, Social.scores[GPGSIds.leaderboard_total_cash]);
         Assert.Equal("Posted", PlayerPrefs.GetString("Status"));
         Assert.Contains("Leaderboard", output.ToString());
         Assert.Contains("Achievements", output.ToString());
@@ -182,6 +183,57 @@ public class HostTests : IDisposable
         Run("press Car1");
         Assert.Equal(1, PlayerPrefs.GetInt("YesSelected"));
         Assert.Equal("World1", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void WorldStartsOnlyOpenLevels()
+    {
+        PlayerPrefs.SetInt("Level1:5", 1);
+        Open("World1");
+        Assert.Equal(0, PlayerPrefs.GetInt("Level1:2"));
+        Assert.True(Enumerable.Range(2, 38).All(n => PlayerPrefs.HasKey("Level1:" + n)));
+        Assert.False(PlayerPrefs.HasKey("Level1:1") || PlayerPrefs.HasKey("Level1:40"));
+        Assert.True(Active("Lock1.2") && !Active("Lock1.5"));
+        Run("press OnClickLevel 1.2");
+        Assert.Equal("World1", Application.loadedLevelName);
+        Run("press OnClickLevel 1.5");
+        Assert.Equal("Level1.5", Application.loadedLevelName);
+        Assert.Equal("1.5", PlayerPrefs.GetString("PlayLevel"));
+        Run("press OnClickLevels", "press OnClickLevel 1.1");
+        Assert.Equal("Level1.1", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void NextLevelCountsOnAfterTheDot()
+    {
+        PlayerPrefs.SetString("PlayLevel", "1.2");
+        Open("Level1.2");
+        Run("press OnNextClick");
+        Assert.Equal("Level1.3", Application.loadedLevelName);
+        PlayerPrefs.SetString("PlayLevel", "1.9");
+        Run("press OnNextClick");
+        Assert.Equal("Level1.10", Application.loadedLevelName);
+        Assert.Equal("1.10", PlayerPrefs.GetString("PlayLevel"));
+    }
+
+    [Fact]
+    public void FirstCompletionsReportAchievementsAndPay()
+    {
+        Open("Main Menu");
+        Open("World1");
+        Run("press OnClickLevel 1.1", "drive 0 20", "wait 4.1");
+        Assert.True(Active("CompletePanel"));
+        Assert.Contains(GPGSIds.achievement_25_bonuscash, Social.achievements);
+        Assert.Equal(475, PlayerPrefs.GetInt("TotalCash"));
+        Assert.Equal(475, PlayerPrefs.GetInt("TotalCash1"));
+        Run("press OnNextClick", "drive 0 20", "wait 4.1");
+        Assert.Contains(GPGSIds.achievement_50_bonuscash, Social.achievements);
+        Assert.Equal(975, PlayerPrefs.GetInt("TotalCash"));
+        Network.player.ipAddress = "0.0.0.0";
+        Run("press OnNextClick", "drive 0 20", "wait 4.1");
+        Assert.Equal(1425, PlayerPrefs.GetInt("TotalCash"));
+        Assert.Equal(0, PlayerPrefs.GetInt("robin3"));
+        Assert.Equal("Internet Issue", PlayerPrefs.GetString("Status"));
     }
 
     [Fact]
@@ -269,5 +321,13 @@ public class HostTests : IDisposable
         Assert.Contains("Sound gearsound", output.ToString());
         Run("press bckgearchangetofwd", "press rightpress", "press leftrelease");
         Assert.True(!light.enabled && Active("fwd") && GameMenu.rightmove && !GameMenu.leftmove);
+    }
+
+    [Fact]
+    public void CartWheelTurnsSixDegreesAFrame()
+    {
+        Open("Level1.1");
+        Run("wait 0");
+        Assert.Equal(12f, Find("whelhorsecart").transform.eulerAngles.y);
     }
 }
