@@ -60,8 +60,8 @@ public class GameMenu : MonoBehaviour {
     }
     void Start () {
         
-        // Static fields keep their values across scene loads, so the parking, pedal and end flags
-        // are reset here.
+        // Static fields keep their values across scene loads, so the parking, pedal, steering and
+        // end flags are reset here.
         checkparkcond = false;
        fwd.SetActive(true);
        bck.SetActive(false);
@@ -75,6 +75,8 @@ public class GameMenu : MonoBehaviour {
 
         breakpres = false ;
         racepres = false;
+        leftmove = false;
+        rightmove = false;
 
 
         GamePlay.SetActive (true);
@@ -220,8 +222,8 @@ public class GameMenu : MonoBehaviour {
 	public void OnClickRestart () {
 		Time.timeScale = 1;	
 		CheckTime = true;
-		// Statics survive the reload below and Start does not clear the steering flags, so they
-		// are cleared here.
+		// Statics survive the reload below, so the steering flags are cleared here as well as in
+		// Start.
 		leftmove = false;
 		rightmove = false;
 		
@@ -333,11 +335,11 @@ public class GameMenu : MonoBehaviour {
     }
   /// <summary>
   /// Rechecks the park condition after 4 seconds of scaled time, so the car must still be in the
-  /// bay.
+  /// bay and the level still running: a check left over once the level has ended pays nothing.
   /// </summary>
   public IEnumerator  parked() {
         yield return new WaitForSeconds(4);
-        if (ProximityGate.DistanceToTarget < 1.5 && FourthDistanceSensor.FourthDistance < 1.5   && ProximityGate.IsNearTarget == true)
+        if (ProximityGate.DistanceToTarget < 1.5 && FourthDistanceSensor.FourthDistance < 1.5   && ProximityGate.IsNearTarget == true && CheckTime)
         {
             GameComplete =true;
         }

@@ -26,10 +26,11 @@ public class MainMenu : MonoBehaviour {
 
         if (!Social.localUser.authenticated)
         {
-            // The callback writes the same status whether sign-in worked or not.
+            // The status shows sign-in in progress; the callback reports how it ended.
+            PlayerPrefs.SetString("Status", "Authenticating...");
             Social.localUser.Authenticate((bool success) =>
             {
-                PlayerPrefs.SetString("Status", "Authenticating...");
+                PlayerPrefs.SetString("Status", success ? "Authenticated" : "Unable to Authenticate");
             });
             PlayGamesPlatform.Activate();
             PlayGamesPlatform.DebugLogEnabled = true;
@@ -46,16 +47,16 @@ public class MainMenu : MonoBehaviour {
 
         if (!Social.localUser.authenticated)
         {
+            PlayerPrefs.SetString("Status", "Authenticating...");
             Social.localUser.Authenticate((bool success) =>
             {
-                PlayerPrefs.SetString("Status", "Authenticating...");
+                PlayerPrefs.SetString("Status", success ? "Authenticated" : "Unable to Authenticate");
+                // Sign-in ends after Start has returned, so the score is posted once it has.
+                PostScore();
             });
             PlayGamesPlatform.Activate();
             PlayGamesPlatform.DebugLogEnabled = true;
             PlayerPrefs.Save();
-            // Runs only when sign-in was not done on entry, and it posts nothing until the user is
-            // authenticated.
-            PostScore();
         }
 
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -214,6 +215,11 @@ public class HostTests : IDisposable
         Run("press OnNextClick");
         Assert.Equal("Level1.10", Application.loadedLevelName);
         Assert.Equal("1.10", PlayerPrefs.GetString("PlayLevel"));
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Run("press OnNextClick");
+        CultureInfo.CurrentCulture = culture;
+        Assert.Equal("Level1.11", Application.loadedLevelName);
     }
 
     [Fact]
@@ -257,6 +263,10 @@ public class HostTests : IDisposable
         Assert.Equal(450, PlayerPrefs.GetInt("TotalCash1"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level1:8"));
         Assert.Equal(0f, AudioListener.volume);
+        // Next from the last level loads nothing; the level stays ended and pays no more.
+        PlayerPrefs.SetInt("Level1:39", 1);
+        Run("press OnClickLevels", "press OnClickLevel 1.39", "drive 0 20", "wait 4.1", "press OnNextClick", "wait 1");
+        Assert.Equal(900, PlayerPrefs.GetInt("TotalCash"));
     }
 
     [Fact]
