@@ -251,8 +251,7 @@ public class GameMenu : MonoBehaviour {
         string data = PlayerPrefs.GetString("PlayLevel");
         int dot = data.IndexOf('.');
         string nextlevel = data.Substring(0, dot + 1) + (int.Parse(data.Substring(dot + 1)) + 1);
-        string dataPass = ("" + nextlevel);
-        PlayerPrefs.SetString("PlayLevel", dataPass);
+        PlayerPrefs.SetString("PlayLevel", nextlevel);
         print(PlayerPrefs.GetString("PlayLevel"));
         Application.LoadLevel("Level" + nextlevel);
     }

@@ -9,6 +9,6 @@ public class whelhorsecart : MonoBehaviour
 	private void Update()
 	{
 		// Turns 6 degrees about local Y per frame; 60 frames make one full turn.
-		base.transform.Rotate(0f, 6f, 0f);
+		transform.Rotate(0f, 6f, 0f);
 	}
 }

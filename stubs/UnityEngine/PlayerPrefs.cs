@@ -23,7 +23,7 @@ namespace UnityEngine
                 foreach (string line in File.ReadAllLines(path))
                 {
                     string[] parts = line.Split('\t');
-                    values[parts[0]] = parts[1] == "i" ? (object)int.Parse(parts[2]) : parts[2];
+                    values[parts[0]] = parts[1] == "i" ? int.Parse(parts[2]) : parts[2];
                 }
             }
         }
