@@ -227,16 +227,16 @@ public class HostTests : IDisposable
     {
         Open("Main Menu");
         Open("World1");
-        Run("press OnClickLevel 1.1", "drive 0 20", "wait 4.1");
+        Run("press OnClickLevel 1.1", "drive 0 " + Program.BayDistance, "wait 4.1");
         Assert.True(Active("CompletePanel"));
         Assert.Contains(GPGSIds.achievement_25_bonuscash, Social.achievements);
         Assert.Equal(475, PlayerPrefs.GetInt("TotalCash"));
         Assert.Equal(475, PlayerPrefs.GetInt("TotalCash1"));
-        Run("press OnNextClick", "drive 0 20", "wait 4.1");
+        Run("press OnNextClick", "drive 0 " + Program.BayDistance, "wait 4.1");
         Assert.Contains(GPGSIds.achievement_50_bonuscash, Social.achievements);
         Assert.Equal(975, PlayerPrefs.GetInt("TotalCash"));
         Network.player.ipAddress = "0.0.0.0";
-        Run("press OnNextClick", "drive 0 20", "wait 4.1");
+        Run("press OnNextClick", "drive 0 " + Program.BayDistance, "wait 4.1");
         Assert.Equal(1425, PlayerPrefs.GetInt("TotalCash"));
         Assert.Equal(0, PlayerPrefs.GetInt("robin3"));
         Assert.Equal("Internet Issue", PlayerPrefs.GetString("Status"));
@@ -265,7 +265,7 @@ public class HostTests : IDisposable
         Assert.Equal(0f, AudioListener.volume);
         // Next from the last level loads nothing; the level stays ended and pays no more.
         PlayerPrefs.SetInt("Level1:39", 1);
-        Run("press OnClickLevels", "press OnClickLevel 1.39", "drive 0 20", "wait 4.1", "press OnNextClick", "wait 1");
+        Run("press OnClickLevels", "press OnClickLevel 1.39", "drive 0 " + Program.BayDistance, "wait 4.1", "press OnNextClick", "wait 1");
         Assert.Equal(900, PlayerPrefs.GetInt("TotalCash"));
     }
 
